@@ -1,0 +1,26 @@
+using System;
+	using UnityEngine;
+	using UnityEngine.UI;
+	
+	[Serializable]
+	public class buttonAchievements : MonoBehaviour
+	{
+	    public gameMasterController GMC;
+	 
+	    public void Start()
+	    {
+	        GMC = Camera.main.GetComponent<gameMasterController>();
+	    }
+	 
+	    /// <summary>
+	    /// Acts only when the controller's loggedIn flag is true.
+	    /// </summary>
+	    public void Leaderboard()
+	    {
+	        Boolean doOnce = true;
+	 
+	        if (GMC.loggedIn == doOnce)
+	        {
+	        }
+	    }
+	}

@@ -1,0 +1,48 @@
+using System;
+	using UnityEngine;
+	
+	[Serializable]
+	public class customiseBehaviour : MonoBehaviour
+	{
+	    public new Int32 number;
+	 
+	    public new Int32 unlocked;
+	 
+	    public new Boolean alwaysUnlocked;
+	 
+	    public new GameObject myLock;
+
+	    public void Start()
+	    {
+	        
+	        Boolean doOnce = true;
+	 
+	        // Unlock writes the pref first, so the read below returns 1 for alwaysUnlocked
+	        // characters.
+	        if (alwaysUnlocked == doOnce)
+	        {
+	            Unlock();
+	        }
+	 
+	        // Stored under "CharacterUnlock" plus number. 1 means unlocked, and a missing key
+	        // reads 0.
+	        unlocked = PlayerPrefs.GetInt("CharacterUnlock" + number);
+	 
+	        if (unlocked == 1)
+	        {
+	            myLock.SetActive(false);
+	        }
+	    }
+	 
+	    public void Update()
+	    {
+	        
+	    }
+	 
+	    public void Unlock()
+	    {
+	        unlocked = 1;
+	        PlayerPrefs.SetInt("CharacterUnlock" + number, unlocked);
+	        myLock.SetActive(false);
+	    }
+	}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class uiAddScore : MonoBehaviour
+{
+	public Text tm;
+	
+	/// <summary>
+	/// Each time the text is enabled it becomes fully opaque again, so a pooled popup can fade once
+	/// more.
+	/// </summary>
+	public virtual void  OnEnable (){
+		((Graphic)tm).color = new Color(((Graphic)tm).color.r, ((Graphic)tm).color.g, ((Graphic)tm).color.b, 1f);
+	}
+	
+	// Update is called once per frame
+	public virtual void  Update (){
+		((Graphic)tm).color = new Color(((Graphic)tm).color.r, ((Graphic)tm).color.g, ((Graphic)tm).color.b, ((Graphic)tm).color.a - 1*Time.deltaTime);
+		// At 1 alpha per second, the popup disappears about one second after it is enabled.
+		if(((Graphic)tm).color.a <= 0)
+			gameObject.SetActive(false);
+	}
+}

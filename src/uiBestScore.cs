@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class uiBestScore : MonoBehaviour
+{
+	public Text tm;
+	public gameMasterController GMC;
+	
+	public virtual void  Start (){
+		GMC = (gameMasterController)Camera.main.GetComponent (typeof(gameMasterController));
+	}
+	
+	public virtual void  Update (){
+		// Rewritten every frame, so the text follows GMC.bestScore with no event needed.
+		tm.text = "" + GMC.bestScore;
+	}
+}
