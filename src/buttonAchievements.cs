@@ -13,7 +13,7 @@ using System;
 	    }
 	 
 	    /// <summary>
-	    /// Acts only when the controller's loggedIn flag is true.
+	    /// Shows the leaderboard only when the controller's loggedIn flag is true.
 	    /// </summary>
 	    public void Leaderboard()
 	    {
@@ -21,6 +21,7 @@ using System;
 	 
 	        if (GMC.loggedIn == doOnce)
 	        {
+	            Social.ShowLeaderboardUI();
 	        }
 	    }
 	}

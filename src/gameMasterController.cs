@@ -120,6 +120,11 @@ using System;
 	        bootConnects.Add("characters unlocked",reportCharactersUnlocked);
 	        Analytics.CustomEvent("Boot", bootConnects);
 	        
+	        // sign in; the answer decides whether the leaderboard can be shown
+	        Social.localUser.Authenticate((bool success) => {
+	            loggedIn = success;
+	        });
+	        
 	        
 	        // initial code for keeping black
 	        black.SetActive(true);

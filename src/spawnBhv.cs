@@ -9,10 +9,9 @@ public class spawnBhv : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unity does not call OnAwake by itself, so the timer starts only from Start or an explicit
-	/// call.
+	/// Each time a spawn turns the marker on again, the timer starts anew.
 	/// </summary>
-	public virtual void  OnAwake (){
+	public virtual void  OnEnable (){
 		StartCoroutine(TurnOff());
 	}
 
