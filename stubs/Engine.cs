@@ -91,6 +91,14 @@ namespace UnityEngine
                 behaviour.StartCoroutine(routine);
         }
 
+        /// <summary>Sends the message to every behaviour of an active object.</summary>
+        internal static void Broadcast(GameObject to, string message, object argument = null)
+        {
+            if (to.activeInHierarchy)
+                foreach (var behaviour in to.components.OfType<MonoBehaviour>().ToList())
+                    Send(behaviour, message, argument);
+        }
+
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())

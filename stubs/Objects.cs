@@ -50,8 +50,7 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             activeSelf = value;
             if (!was && activeInHierarchy)
-                foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
-                    Engine.Send(behaviour, "OnEnable");
+                Engine.Broadcast(this, "OnEnable");
         }
 
         public T AddComponent<T>() where T : Component, new() => (T)Add(new T());

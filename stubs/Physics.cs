@@ -72,19 +72,19 @@ namespace UnityEngine
             {
                 if (a.isTrigger || b.isTrigger)
                 {
-                    Send(a, "OnTriggerEnter2D", b);
-                    Send(b, "OnTriggerEnter2D", a);
+                    Engine.Broadcast(a.gameObject, "OnTriggerEnter2D", b);
+                    Engine.Broadcast(b.gameObject, "OnTriggerEnter2D", a);
                 }
                 else
                 {
-                    Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
-                    Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
+                    Engine.Broadcast(a.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+                    Engine.Broadcast(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
                 }
             }
             foreach (var (a, b) in contacts.Except(now).Where(pair => pair.Item1.isTrigger || pair.Item2.isTrigger).ToList())
             {
-                Send(a, "OnTriggerExit2D", b);
-                Send(b, "OnTriggerExit2D", a);
+                Engine.Broadcast(a.gameObject, "OnTriggerExit2D", b);
+                Engine.Broadcast(b.gameObject, "OnTriggerExit2D", a);
             }
             contacts.Clear();
             contacts.UnionWith(now);
@@ -101,13 +101,6 @@ namespace UnityEngine
             var offset = a.transform.position - position;
             var reach = (a.transform.localScale + scale) * 0.5f;
             return Math.Abs(offset.x) <= Math.Abs(reach.x) + 0.001f && Math.Abs(offset.y) <= Math.Abs(reach.y) + 0.001f;
-        }
-
-        static void Send(Collider2D to, string message, object argument)
-        {
-            if (to.gameObject.activeInHierarchy)
-                foreach (var behaviour in to.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    Engine.Send(behaviour, message, argument);
         }
     }
 }
