@@ -15,9 +15,13 @@ using System;
 	       
 	    }
 	 
+	    public void OnEnable()
+	    {
+	        StartCoroutine(OnAwake());
+	    }
+	 
 	    /// <summary>
-	    /// Unity does not call a method named OnAwake. This hides the effect after 0.5 s only if
-	    /// something starts it as a coroutine.
+	    /// Started by OnEnable each time the effect is spawned or turned on; hides it after 0.5 s.
 	    /// </summary>
 	    public IEnumerator OnAwake()
 	    {

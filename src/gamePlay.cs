@@ -160,6 +160,8 @@ public class gamePlay : MonoBehaviour
 
 	public virtual void  startPlay (){
 		Invoke("SpawnCollects", 2);
+		// the refilled dashes take back the pitch that the spent ones raised
+		audioDash.pitch = audioDash.pitch + -.3f * (3 - dashCount);
 		dashCount = 3;
 		DashCount();
 	}
@@ -200,10 +202,13 @@ public class gamePlay : MonoBehaviour
 	public virtual IEnumerator  Charge (){
 		charging = true;
 		yield return new WaitForSeconds (dashTime);
-		audioCharge.Play();
-		dashCount ++;
-		DashCount();
-		audioDash.pitch = audioDash.pitch + -.3f;
+		// a round started meanwhile has already refilled the dashes
+		if(dashCount < 3){
+			audioCharge.Play();
+			dashCount ++;
+			DashCount();
+			audioDash.pitch = audioDash.pitch + -.3f;
+		}
 		charging = false;
 	}
 
@@ -242,7 +247,7 @@ public class gamePlay : MonoBehaviour
 		}
 
 		// for enemies
-		if(other.gameObject.tag == "enemy" && !invincible) 
+		if(GMC.playing == true && other.gameObject.tag == "enemy" && !invincible) 
 		{
 			print ("enemy");
 			audioExplosion.Play ();
@@ -254,7 +259,9 @@ public class gamePlay : MonoBehaviour
 			// it is reset.
 			yield return new WaitForSeconds(.1f);
 			((Animator)explosion.GetComponent(typeof(Animator))).SetBool("boom", false);
-			Death ();
+			// a second enemy that hit within the same 0.1 s finds the round already over
+			if(GMC.playing == true)
+				Death ();
 		}
 
 

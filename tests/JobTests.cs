@@ -94,6 +94,10 @@ public class JobTests : GameTest
         Assert.Equal(1, Player.dashCount);
         Assert.Equal(1.6f, Player.audioDash.pitch, 3);
         Assert.False(Player.invincible);
+        // A round started before the pending recharge ends begins with three dashes at the first pitch, and stays so.
+        Run("tap Lose", "wait 2.1", "tap", "wait 0.1", "tap Play", "wait 1");
+        Assert.Equal(3, Player.dashCount);
+        Assert.Equal(1f, Player.audioDash.pitch, 3);
     }
 
     [Fact]
@@ -134,6 +138,8 @@ public class JobTests : GameTest
         Launch();
         Run("tap Play");
         Player.collects[1].SetActive(true);
+        Player.rockets[0].transform.position = Player.transform.position;
+        Player.rockets[0].SetActive(true);
         Touch(Player.riptyres[0]);
         Assert.Contains("enemy", Printed);
         Assert.True(Player.RB.velocity.y > 2);
@@ -144,6 +150,11 @@ public class JobTests : GameTest
         Assert.False(GMC.playing);
         Assert.Contains("game over", Printed);
         Assert.DoesNotContain(Player.objects, o => o.activeSelf);
+        // Two enemies at once, and one that hits once the round is over, end it only once.
+        Touch(Player.rockets[1]);
+        Run("wait 0.2");
+        Assert.Equal(1, Count("game over"));
+        Assert.Equal(2, Count("enemy"));
         float least = 0;
         for (int frame = 0; frame < 180; frame++, Engine.Frame())
             least = Math.Min(least, Player.transform.position.x);
