@@ -32,9 +32,7 @@ using System;
 	    /// </summary>
 	    public void OnTriggerEnter2D(Collider2D other)
 	    {
-	        Boolean doOnce = true;
-	 
-	        if (GMC.playing == doOnce)
+	        if (GMC.playing)
 	        {
 	            if (other.tag == "hit")
 	            {
@@ -60,9 +58,7 @@ using System;
 	    /// </summary>
 	    public void OnCollisionEnter2D(Collision2D collision)
 	    {
-	       Boolean doOnce = true;
-	 
-	        if (GMC.playing == doOnce)
+	        if (GMC.playing)
 	        {
 	            if (collision.gameObject.tag == "ground")
 	            {

@@ -13,10 +13,8 @@ using System;
 	 
 	    public void Update()
 	    {
-	        Boolean doOnce = true;
-	 
 	        // Every lost ball is reset and bowled again straight away.
-	        if (ball.GetComponent<ballBehaviour>().ballLost == doOnce)
+	        if (ball.GetComponent<ballBehaviour>().ballLost)
 	        {
 	            Reset();
 	        }

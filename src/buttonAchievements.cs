@@ -17,9 +17,7 @@ using System;
 	    /// </summary>
 	    public void Leaderboard()
 	    {
-	        Boolean doOnce = true;
-	 
-	        if (GMC.loggedIn == doOnce)
+	        if (GMC.loggedIn)
 	        {
 	            Social.ShowLeaderboardUI();
 	        }

@@ -55,11 +55,9 @@ using System;
 	 
 	    public void setUp()
 	    {
-	        Boolean doOnce = true;
-	 
 	        tgtLoc = hideLoc;
 	        tgtSca = hideSca;
-	        if (autoShow == doOnce)
+	        if (autoShow)
 	        {
 	            show();
 	        }

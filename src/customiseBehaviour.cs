@@ -15,11 +15,9 @@ using System;
 	    public void Start()
 	    {
 	        
-	        Boolean doOnce = true;
-	 
 	        // Unlock writes the pref first, so the read below returns 1 for alwaysUnlocked
 	        // characters.
-	        if (alwaysUnlocked == doOnce)
+	        if (alwaysUnlocked)
 	        {
 	            Unlock();
 	        }

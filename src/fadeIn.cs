@@ -24,9 +24,7 @@ using System;
 	    public void Update()
 	    {
 
-	        Boolean doOnce = true;
-	 
-	        if (GetComponent<UnityEngine.UI.Image>().color.a > 0 && fadeOut == doOnce)
+	        if (GetComponent<UnityEngine.UI.Image>().color.a > 0 && fadeOut)
 	        {
 				// Fixed 0.025 per frame, so the fade takes 40 frames: about 0.67 s at 60 fps, and
 				// longer at lower frame rates.

@@ -153,7 +153,6 @@ using System;
 	 
 	    public void Update()
 	    {
-	        Boolean doOnce = true;
 	        // game is centred around 1.3, slowly manuevre towards game to line up with ball.
 	        Vector3 position = transform.position;
 	        // The camera follows game x plus 1.3, closing about 8% of the gap per frame at 60 fps
@@ -170,7 +169,7 @@ using System;
 	        }
 	 
 	        // Any tap while the end screen is up returns to the menu.
-	        if (Input.GetMouseButtonDown(0) && onEndScreen == doOnce)
+	        if (Input.GetMouseButtonDown(0) && onEndScreen)
 	        {
 	            onEndScreen = false;
 	            showMenu();
@@ -261,7 +260,6 @@ using System;
 	    /// </summary>
 	    public IEnumerator gameOver()
 	    {
-	        Boolean doOnce = true;
 	        hideHUD();
 	       
 	        print("game over");
@@ -309,7 +307,7 @@ using System;
 	        
 	      
 	        // Cleared below after use, so the flag covers exactly one round.
-	        if (newBestScore == doOnce)
+	        if (newBestScore)
 	        {
 	            Dictionary<String, object> paramsNHS = new Dictionary<String, object>();
 	            paramsNHS.Add("high score",bestScore);
