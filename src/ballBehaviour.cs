@@ -4,13 +4,13 @@ using System;
 	[Serializable]
 	public class ballBehaviour : MonoBehaviour
 	{
-	    public new String contact;
+	    public String contact;
 	    [NonSerialized]
 	    public static gameMasterController GMC;
 	    public Boolean ballLost;
 	 
-	    public new AudioSource audioCrowd;
-	    public new AudioSource audioGround;
+	    public AudioSource audioCrowd;
+	    public AudioSource audioGround;
 	 
 	    public Rigidbody2D rb;
 	 

@@ -4,7 +4,7 @@ using System;
 	[Serializable]
 	public class ballController : MonoBehaviour
 	{
-	    public new GameObject ball;
+	    public GameObject ball;
 
 	    public void Start()
 	    {

@@ -4,9 +4,9 @@ using System;
 	[Serializable]
 	public class buttonGeneric : MonoBehaviour
 	{
-	    public new Vector3 offsetTransform;
-	    public new Vector3 offsetScale;
-	    public new Single offsetDelay;
+	    public Vector3 offsetTransform;
+	    public Vector3 offsetScale;
+	    public Single offsetDelay;
 	 
 	    private Vector3 showLoc;
 	    private Vector3 showSca;

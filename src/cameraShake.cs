@@ -9,8 +9,8 @@ using System;
 	    /// </summary>
 	    [NonSerialized]
 	    public static Int32 shakeInt;
-	    public new Int32 decrease = 10;
-	    public new Single magnitude = 0.0125f;
+	    public Int32 decrease = 10;
+	    public Single magnitude = 0.0125f;
 	 
 	    public Vector3 cameraStart;
 	 

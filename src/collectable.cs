@@ -4,7 +4,7 @@ using System;
 	[Serializable]
 	public class collectable : MonoBehaviour
 	{
-	    public new Single speed;
+	    public Single speed;
 	 
 	    public void Start()
 	    {

@@ -4,13 +4,13 @@ using System;
 	[Serializable]
 	public class customiseBehaviour : MonoBehaviour
 	{
-	    public new Int32 number;
+	    public Int32 number;
 	 
-	    public new Int32 unlocked;
+	    public Int32 unlocked;
 	 
-	    public new Boolean alwaysUnlocked;
+	    public Boolean alwaysUnlocked;
 	 
-	    public new GameObject myLock;
+	    public GameObject myLock;
 
 	    public void Start()
 	    {

@@ -7,7 +7,7 @@ using System;
 	{
 	    public gameMasterController GMC;
 	 
-	    public new Boolean fadeOut;
+	    public Boolean fadeOut;
 	 
 	    public void Start()
 	    {

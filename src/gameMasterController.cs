@@ -11,67 +11,67 @@ using System;
 	{
 	    
 	    // testing
-	    public new Boolean testing;
+	    public Boolean testing;
 	    
 	    // tags
 	
-	    public new GameObject[] menuTaggedObjects;
-	    public new GameObject[] endTaggedObjects;
-	    public new GameObject[] playTaggedObjects;
+	    public GameObject[] menuTaggedObjects;
+	    public GameObject[] endTaggedObjects;
+	    public GameObject[] playTaggedObjects;
 	    
-		public new GameObject[] socialTaggedObjects;
-		public new GameObject[] charunlockTaggedObjects;
+		public GameObject[] socialTaggedObjects;
+		public GameObject[] charunlockTaggedObjects;
 	 
-	    public new Boolean playing;
+	    public Boolean playing;
 	
-	    public new Int32 currentScore;
-	    public new Int32 playerCoins;
-	    public new Int32 bestScore;
+	    public Int32 currentScore;
+	    public Int32 playerCoins;
+	    public Int32 bestScore;
 	    [NonSerialized]
 	    public static Boolean newBestScore;
 	 
-	    public new GameObject resultsDisplay;
-	    public new GameObject nhsDisplay;
-	    public new GameObject bestScoreDisplay;
+	    public GameObject resultsDisplay;
+	    public GameObject nhsDisplay;
+	    public GameObject bestScoreDisplay;
 	 
-	    public new GameObject game;
+	    public GameObject game;
 	 
-	    public new Boolean loggedIn;
-	    public new String leaderboard;
+	    public Boolean loggedIn;
+	    public String leaderboard;
 	 
 	    // fade black
-	    public new GameObject black;
+	    public GameObject black;
 
 	 
 	    // first time load - advertising
-	    public new Int32 ftLoad;
-	    public new Int32 playsThisSession;
+	    public Int32 ftLoad;
+	    public Int32 playsThisSession;
 	 
 	    // analytics stuff
-	    public new Single totalScore;
-	    public new Single reportHits;
-	    public new Single reportAccuracy;
-	    public new Single reportCharactersUnlocked;
-	    public new Single totalSessions;
-	    public new Single totalPlays;
-	    public new Single reportPlaysPerSession;
+	    public Single totalScore;
+	    public Single reportHits;
+	    public Single reportAccuracy;
+	    public Single reportCharactersUnlocked;
+	    public Single totalSessions;
+	    public Single totalPlays;
+	    public Single reportPlaysPerSession;
 	 
 	    // advertising objects
-	    public new GameObject simpleAds;
+	    public GameObject simpleAds;
 	 
 	    // xp bars and level
-	    public new progressBar xpBar;
-		public new Int32 level;
-		public new Single xpStart;
-		public new Single xpReq;
-		public new Int32 xpNew;
-		public new Text lvlText;
-		public new Text lText;
-		public new Text nlText;
+	    public progressBar xpBar;
+		public Int32 level;
+		public Single xpStart;
+		public Single xpReq;
+		public Int32 xpNew;
+		public Text lvlText;
+		public Text lText;
+		public Text nlText;
 	 
-	    public new Boolean onEndScreen;
+	    public Boolean onEndScreen;
 	 
-	    public new Single xpPercent;
+	    public Single xpPercent;
 	    
 	    /// <summary>
 	    /// Boot sequence: ad (except on first launch), session count, persisted totals, analytics
