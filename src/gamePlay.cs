@@ -65,8 +65,8 @@ public class gamePlay : MonoBehaviour
 
 	// pq tudu comeca here
 	public virtual void  Start (){
-		GMC = (gameMasterController)Camera.main.GetComponent (typeof(gameMasterController));
-		GCS = (cameraShake)Camera.main.GetComponent (typeof(cameraShake));
+		GMC = Camera.main.GetComponent<gameMasterController>();
+		GCS = Camera.main.GetComponent<cameraShake>();
 		RB = transform.GetComponent<Rigidbody2D>();
 		DashCount ();
 		jumpPower = jPMax;
@@ -242,7 +242,7 @@ public class gamePlay : MonoBehaviour
 		if(GMC.playing == true && other.gameObject.tag == "collect")
 		{
 			print ("collect");
-			((collectable)other.gameObject.GetComponent(typeof(collectable))).Return ();
+			other.gameObject.GetComponent<collectable>().Return ();
 			Collect();
 		}
 
@@ -253,12 +253,12 @@ public class gamePlay : MonoBehaviour
 			audioExplosion.Play ();
 			explosion.SetActive(true);
 			RB.AddForce ( transform.up * 15000 * Time.deltaTime ) ;
-			((Animator)explosion.GetComponent(typeof(Animator))).SetBool("boom", true);
+			explosion.GetComponent<Animator>().SetBool("boom", true);
 			explosion.transform.position = other.transform.position;
 			// Waiting 0.1 s keeps "boom" true for long enough that the Animator picks it up before
 			// it is reset.
 			yield return new WaitForSeconds(.1f);
-			((Animator)explosion.GetComponent(typeof(Animator))).SetBool("boom", false);
+			explosion.GetComponent<Animator>().SetBool("boom", false);
 			// a second enemy that hit within the same 0.1 s finds the round already over
 			if(GMC.playing == true)
 				Death ();
@@ -350,7 +350,7 @@ public class gamePlay : MonoBehaviour
 		this.GetComponent<Animator>().SetBool("Death", true);
 		dead = true;
 		for (int i = 0; i < objects.Length; i++) {
-			((collectable)objects[i].GetComponent(typeof(collectable))).Return ();
+			objects[i].GetComponent<collectable>().Return ();
 		}
 
 

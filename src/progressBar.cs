@@ -12,24 +12,24 @@ public class progressBar : MonoBehaviour
 	public bool done;
 	
 	public virtual void  Start (){
-		GMC = (gameMasterController)Camera.main.GetComponent (typeof(gameMasterController));
+		GMC = Camera.main.GetComponent<gameMasterController>();
 	}
 	
 	public virtual void  Update (){
 		// The bar fills at 0.5 per second until it reaches GMC.xpPercent; a full bar triggers
 		// LevelUp only once, because fillBar is cleared.
-		if(fillBar == true && ((Image)GetComponent(typeof(Image))).fillAmount < GMC.xpPercent){
-			((Image)GetComponent(typeof(Image))).fillAmount = ((Image)GetComponent(typeof(Image))).fillAmount + .5f * Time.deltaTime;
+		if(fillBar == true && GetComponent<Image>().fillAmount < GMC.xpPercent){
+			GetComponent<Image>().fillAmount = GetComponent<Image>().fillAmount + .5f * Time.deltaTime;
 		}
 
-		if(fillBar == true && ((Image)GetComponent(typeof(Image))).fillAmount >= 1){
+		if(fillBar == true && GetComponent<Image>().fillAmount >= 1){
 			fillBar = false;
 			GMC.LevelUp();
 		}
 	}
 
 	public virtual void  SetUp (){
-		((Image)GetComponent(typeof(Image))).fillAmount = GMC.xpPercent;
+		GetComponent<Image>().fillAmount = GMC.xpPercent;
 		done = false;
 	}
 }

@@ -11,14 +11,14 @@ public class uiAddScore : MonoBehaviour
 	/// more.
 	/// </summary>
 	public virtual void  OnEnable (){
-		((Graphic)tm).color = new Color(((Graphic)tm).color.r, ((Graphic)tm).color.g, ((Graphic)tm).color.b, 1f);
+		tm.color = new Color(tm.color.r, tm.color.g, tm.color.b, 1f);
 	}
 	
 	// Update is called once per frame
 	public virtual void  Update (){
-		((Graphic)tm).color = new Color(((Graphic)tm).color.r, ((Graphic)tm).color.g, ((Graphic)tm).color.b, ((Graphic)tm).color.a - 1*Time.deltaTime);
+		tm.color = new Color(tm.color.r, tm.color.g, tm.color.b, tm.color.a - 1*Time.deltaTime);
 		// At 1 alpha per second, the popup disappears about one second after it is enabled.
-		if(((Graphic)tm).color.a <= 0)
+		if(tm.color.a <= 0)
 			gameObject.SetActive(false);
 	}
 }

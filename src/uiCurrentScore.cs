@@ -8,7 +8,7 @@ public class uiCurrentScore : MonoBehaviour
 	public gameMasterController GMC;
 	
 	public virtual void  Start (){
-		GMC = (gameMasterController)Camera.main.GetComponent (typeof(gameMasterController));
+		GMC = Camera.main.GetComponent<gameMasterController>();
 	}
 	
 	public virtual void  Update (){
