@@ -31,24 +31,19 @@ using System;
 	            // Decays by decrease*shakeInt*deltaTime and then truncates to an integer. For
 	            // example, 30 at 60 fps with decrease 10 drops by 5 to 25, and 1 drops straight to
 	            // 0.
-	            shakeInt = (Int32)(shakeInt - 1 * decrease * shakeInt * Time.deltaTime);
+	            shakeInt = (Int32)(shakeInt - decrease * shakeInt * Time.deltaTime);
 	        }
 	 
-			Transform transformLocal = transform;
-	       
-	        
 	        if (shakeInt > 0)
 	        {
 	            // The offset on each axis is up to magnitude*shakeInt/10, e.g. 0.0125*20/10 =
 	            // 0.025 units.
-	            Single newposx = transformLocal.position.x + UnityEngine.Random.Range(-magnitude * shakeInt, magnitude * shakeInt) / 10;
-	            Vector3 sidepos = transformLocal.position;
-	            sidepos.x = newposx;
-	            transformLocal.position = sidepos;
-	            Single newpos = transformLocal.position.y + UnityEngine.Random.Range(-magnitude * shakeInt, magnitude * shakeInt) / 10;
-	            Vector3 uppos = transformLocal.position;
-	            uppos.y = newpos;
-	            transformLocal.position = uppos;
+	            Vector3 sidepos = transform.position;
+	            sidepos.x = sidepos.x + UnityEngine.Random.Range(-magnitude * shakeInt, magnitude * shakeInt) / 10;
+	            transform.position = sidepos;
+	            Vector3 uppos = transform.position;
+	            uppos.y = uppos.y + UnityEngine.Random.Range(-magnitude * shakeInt, magnitude * shakeInt) / 10;
+	            transform.position = uppos;
 	        }
 	 
 	        // Always eases back toward the position captured in Start, so shakes do not drift.

@@ -28,10 +28,9 @@ using System;
 	        {
 				// Fixed 0.025 per frame, so the fade takes 40 frames: about 0.67 s at 60 fps, and
 				// longer at lower frame rates.
-				Single newa = gameObject.GetComponent<UnityEngine.UI.Image>().color.a - 0.025f;
-	            Color newpos = gameObject.GetComponent<UnityEngine.UI.Image>().color;
-	            newpos.a = newa;
-	            gameObject.GetComponent<UnityEngine.UI.Image>().color = newpos;
+	            Color newColor = gameObject.GetComponent<UnityEngine.UI.Image>().color;
+	            newColor.a = newColor.a - 0.025f;
+	            gameObject.GetComponent<UnityEngine.UI.Image>().color = newColor;
 	        }
 	 
 	        // Destroys the overlay once it is transparent, so it cannot be shown again.

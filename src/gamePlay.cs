@@ -161,7 +161,7 @@ public class gamePlay : MonoBehaviour
 	public virtual void  startPlay (){
 		Invoke("SpawnCollects", 2);
 		// the refilled dashes take back the pitch that the spent ones raised
-		audioDash.pitch = audioDash.pitch + -.3f * (3 - dashCount);
+		audioDash.pitch = audioDash.pitch - .3f * (3 - dashCount);
 		dashCount = 3;
 		DashCount();
 	}
@@ -207,7 +207,7 @@ public class gamePlay : MonoBehaviour
 			audioCharge.Play();
 			dashCount ++;
 			DashCount();
-			audioDash.pitch = audioDash.pitch + -.3f;
+			audioDash.pitch = audioDash.pitch - .3f;
 		}
 		charging = false;
 	}

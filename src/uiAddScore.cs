@@ -16,7 +16,7 @@ public class uiAddScore : MonoBehaviour
 	
 	// Update is called once per frame
 	public virtual void  Update (){
-		tm.color = new Color(tm.color.r, tm.color.g, tm.color.b, tm.color.a - 1*Time.deltaTime);
+		tm.color = new Color(tm.color.r, tm.color.g, tm.color.b, tm.color.a - Time.deltaTime);
 		// At 1 alpha per second, the popup disappears about one second after it is enabled.
 		if(tm.color.a <= 0)
 			gameObject.SetActive(false);
