@@ -111,14 +111,14 @@ using System;
 	        
 	        
 	        // Dictionary.Add throws on a duplicate key, so each event field name must stay unique.
-	        Dictionary<String, object> bootConnects = new Dictionary<String, object>();
-	        bootConnects.Add("coins",playerCoins);
-	        bootConnects.Add("six accuracy",reportAccuracy);
-	        bootConnects.Add("sessions played",totalSessions);
-	        bootConnects.Add("games played",totalPlays);
-	        bootConnects.Add("games per session",reportPlaysPerSession);
-	        bootConnects.Add("characters unlocked",reportCharactersUnlocked);
-	        Analytics.CustomEvent("Boot", bootConnects);
+	        Dictionary<String, object> paramsBoot = new Dictionary<String, object>();
+	        paramsBoot.Add("coins",playerCoins);
+	        paramsBoot.Add("six accuracy",reportAccuracy);
+	        paramsBoot.Add("sessions played",totalSessions);
+	        paramsBoot.Add("games played",totalPlays);
+	        paramsBoot.Add("games per session",reportPlaysPerSession);
+	        paramsBoot.Add("characters unlocked",reportCharactersUnlocked);
+	        Analytics.CustomEvent("Boot", paramsBoot);
 	        
 	        // sign in; the answer decides whether the leaderboard can be shown
 	        Social.localUser.Authenticate((bool success) => {
